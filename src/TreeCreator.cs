@@ -107,7 +107,7 @@ namespace torneTec.HostCoreServer.HWSystem.RapidPro
          {
             foreach (IStructureItem subItem in item.SubItems)
             {
-               this.GetCompletSubTree(searchItem, subItem, result);
+               res |= this.GetCompletSubTree(searchItem, subItem, result);
             }
          }
 
