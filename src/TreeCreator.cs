@@ -92,7 +92,7 @@ namespace torneTec.HostCoreServer.HWSystem.RapidPro
       /// <param name="searchItem">The current search item.</param>
       /// <param name="result">The result item.</param>
       /// <value> Returns if the searched item has been found (true) or not (false).</value>
-      private bool GetCompletSubTree(IStructureItem searchItem, IStructureItem item,
+      private bool GetCompleteSubTree(IStructureItem searchItem, IStructureItem item,
         List<IStructureItem> result)
       {
          bool res = false;
@@ -107,7 +107,7 @@ namespace torneTec.HostCoreServer.HWSystem.RapidPro
          {
             foreach (IStructureItem subItem in item.SubItems)
             {
-               res |= this.GetCompletSubTree(searchItem, subItem, result);
+               res |= this.GetCompleteSubTree(searchItem, subItem, result);
             }
          }
 
@@ -126,7 +126,7 @@ namespace torneTec.HostCoreServer.HWSystem.RapidPro
       private static IStructureItem CreateInternalTreeItem(IConfigurationItemCreator creator,
         IHWMemento memento)
       {
-         IStructureItem choosenItem;
+         IStructureItem chosenItem;
 
          switch (memento.ModulePosition.ModuleType)
          {
@@ -134,15 +134,15 @@ namespace torneTec.HostCoreServer.HWSystem.RapidPro
             // becomes the root item. Any other type, including null, becomes an ordinary child
             // item.
             case "System":
-               choosenItem = creator.CreateRootItem(memento);
+               chosenItem = creator.CreateRootItem(memento);
                break;
 
             default:
-               choosenItem = creator.CreateTreeItem(memento);
+               chosenItem = creator.CreateTreeItem(memento);
                break;
          }
 
-         return choosenItem;
+         return chosenItem;
       }
 
       #endregion
