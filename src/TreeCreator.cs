@@ -35,7 +35,7 @@ namespace torneTec.HostCoreServer.HWSystem.RapidPro
       /// reference parameter.
       /// </summary>
       /// <value> The RapidPro module memento or tree items dictionary.</value>
-      public IDictionary<ModulePosition, IStructureItem> CreateTreeItems(ITopology Topology,
+      public IDictionary<ModulePosition, IStructureItem> CreateTreeItems(ITopology topology,
         IConfigurationItemCreator creator)
       {
          Dictionary<ModulePosition, IStructureItem> res =
@@ -43,9 +43,9 @@ namespace torneTec.HostCoreServer.HWSystem.RapidPro
              IStructureItem>();
 
          // A null topology returns an empty dictionary rather than throwing.
-         if (Topology != null)
+         if (topology != null)
          {
-            foreach (IHardwareObject obj in Topology.GetElements(null))
+            foreach (IHardwareObject obj in topology.GetElements(null))
             {
                // Each module is registered with the configuration service before its memento is
                // read and its tree item is created.
@@ -70,7 +70,7 @@ namespace torneTec.HostCoreServer.HWSystem.RapidPro
       /// key value.
       /// </summary>
       /// <value> The RapidPro module memento or tree items dictionary.</value>
-      public IDictionary<ModulePosition, IStructureItem> CreateTreeItems(IHWMemento hwObject,
+      public IDictionary<ModulePosition, IStructureItem> CreateTreeItems(IHWMemento memento,
         IConfigurationItemCreator creator)
       {
          Dictionary<ModulePosition, IStructureItem> res
@@ -79,7 +79,7 @@ namespace torneTec.HostCoreServer.HWSystem.RapidPro
          // This overload always calls CreateTreeItem and never CreateRootItem, so a "System"
          // memento passed here gets an ordinary tree item. The result always holds exactly one
          // entry.
-         IStructureItem treeItem = creator.CreateTreeItem(hwObject);
+         IStructureItem treeItem = creator.CreateTreeItem(memento);
          res.Add(treeItem.ModulePosition, treeItem);
 
          return res;

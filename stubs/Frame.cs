@@ -20,10 +20,10 @@ namespace torneTec.HostCoreServer.HWSystem.Frame
    {
       IStructureItem CreateTreeItem(IHWMemento memento, IConfigurationItemCreator creator);
 
-      IDictionary<ModulePosition, IStructureItem> CreateTreeItems(ITopology Topology,
+      IDictionary<ModulePosition, IStructureItem> CreateTreeItems(ITopology topology,
         IConfigurationItemCreator creator);
 
-      IDictionary<ModulePosition, IStructureItem> CreateTreeItems(IHWMemento hwObject,
+      IDictionary<ModulePosition, IStructureItem> CreateTreeItems(IHWMemento memento,
         IConfigurationItemCreator creator);
    }
 
